@@ -185,7 +185,7 @@ public class BusSelectionHandler : MonoBehaviour
     }
     public void buyButtonClicked()
     {
-        int userCash = PlayerPrefs.GetInt("UserCash");
+        int userCash = PlayerPrefs.GetInt("UserCash", 10);
         // Must never run while counter is 1, because busPrices[-1] would be out of range.
         if (userCash >= busPrices[counter - 2])
         {
@@ -223,10 +223,10 @@ public class BusSelectionHandler : MonoBehaviour
         // Ownership is saved before the cash is taken, and both are written to PlayerPrefs
         // straight away.
         PlayerPrefs.SetInt("Bus" + counter + "Status", 1);
-        int userCash = PlayerPrefs.GetInt("UserCash");
+        int userCash = PlayerPrefs.GetInt("UserCash", 10);
         userCash = userCash - busPrices[counter - 2];
         PlayerPrefs.SetInt("UserCash", userCash);
-        busPrice.text = userCash+"";
+        userCashText.text = userCash + " ";
         busPrice.text = "Owned";
         selectbutton.SetActive(true);
         buyButton.SetActive(false);
@@ -257,7 +257,7 @@ public class BusSelectionHandler : MonoBehaviour
     {
 
 
-        int userCash = PlayerPrefs.GetInt("UserCash");
+        int userCash = PlayerPrefs.GetInt("UserCash", 10);
 
 
         // Adds 2 cash with no ad callback involved.
