@@ -45,7 +45,7 @@ public class GameManagerScript : MonoBehaviour
     {
 
         CoinsScore.text = PlayerPrefs.GetInt("UserCash", 10) + "";
-        PlayerPrefs.GetInt("HighScore", 0);
+        highScoreText.text = PlayerPrefs.GetInt("HighScore", 0) + "";
         score = 0;
         scoreText.text = score + "";
     }
@@ -69,7 +69,7 @@ public class GameManagerScript : MonoBehaviour
         {
   
                 startTime = startTime - Time.deltaTime;
-                TimerText.text = FormatTime(startTime);
+                TimerText.text = FormatTime(System.Math.Max(startTime, 0f));
 
         }
         // Runs once, because isGameFinished is set straight after callgameOver. The order matters,
