@@ -126,8 +126,7 @@ public class GameManagerScript : MonoBehaviour
         float fraction = time * 1000;
         fraction = fraction % 1000;
 
-        string timeText = System.String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
-        return timeText;
+        return System.String.Format("{0:00}:{1:00}:{2:000}", minutes, seconds, fraction);
     } 
 
    
