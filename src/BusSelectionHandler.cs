@@ -238,8 +238,7 @@ public class BusSelectionHandler : MonoBehaviour
     {
 
 
-        int b = PlayerPrefs.GetInt("Bus" + counter + "Status");
-        if (b == 1 || counter == 1)
+        if (PlayerPrefs.GetInt("Bus" + counter + "Status") == 1 || counter == 1)
         {
 
             Application.LoadLevel("GamePlay");
