@@ -34,8 +34,7 @@ public class GameCompletehanlder : MonoBehaviour
         PlayerPrefs.SetInt("total" + level + "Levels", 1);
         Time.timeScale = 1f;
       
-        int curlev = PlayerPrefs.GetInt("CurrentLevel");
-        if(curlev==31)
+        if (PlayerPrefs.GetInt("CurrentLevel") == 31)
         {
             int random = UnityEngine.Random.Range(1,30);
             PlayerPrefs.SetInt("CurrentLevel", random);
