@@ -33,7 +33,7 @@ public class GameOverByhurdle : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         // ishitted limits this to the first Hurdle contact; later hits do nothing.
-        if (other.GetComponent<Collider>().tag.Equals("Hurdle") && ishitted == false)
+        if (other.tag.Equals("Hurdle") && ishitted == false)
         {
             ishitted = true;
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
